@@ -34,6 +34,10 @@ namespace CLIP.eForm.ExcutableViewer
             this.axViewerCtrl.TabIndex = 0;
             this.axViewerCtrl.OnError += new CLIP.eForm.Viewer.ErrorEventHandler(this.axViewerCtrl_OnError);
             this.axViewerCtrl.OnProcess += new CLIP.eForm.Viewer.ProcessEventHandler(this.axViewerCtrl_OnProcess);
+            this.axViewerCtrl.OnSetPageTemplate += new CLIP.eForm.Viewer.SetPageTemplateEventHandler(this.axViewerCtrl_OnSetPageTemplate);
+            this.axViewerCtrl.OnSetPageTemplateList += new CLIP.eForm.Viewer.SetPageTemplateListEventHandler(this.axViewerCtrl_OnSetPageTemplateList);
+            this.axViewerCtrl.OnSetEpp += new CLIP.eForm.Viewer.SetEppEventHandler(this.axViewerCtrl_OnSetEpp);
+            this.axViewerCtrl.OnSetExternalControls += new CLIP.eForm.Viewer.SetExternalControlsEventHandler(this.axViewerCtrl_OnSetExternalControls);
             // 
             // ViewerForm
             // 
