@@ -102,9 +102,7 @@ namespace CLIP.eForm.ExcutableViewer
                 }
                 else if (IsFosFile())
                 {
-                    // The reader is not disposed here, so the file handle stays open until
-                    // finalization.
-                    var fosString = File.OpenText(Program.OpenEppFile).ReadToEnd();
+                    var fosString = File.ReadAllText(Program.OpenEppFile);
                     axViewerCtrl.OpenFos(fosString);
                 }
             }

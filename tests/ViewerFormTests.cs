@@ -75,6 +75,10 @@ namespace CLIP.eForm.ExcutableViewer.Tests
 
             Assert.Equal(new[] { "OpenEpp form.epp True True False", "epp text" }, Open("form.epp").Skip(5).Take(2));
             Assert.Equal(new[] { "OpenFos", "fos text" }, Open("form.fos").Skip(5).Take(2));
+
+            // The .fos is released once read, so it can be changed and opened again.
+            File.WriteAllText("form.fos", "changed fos text");
+            Assert.Equal(new[] { "OpenFos", "changed fos text" }, Open("form.fos").Skip(5).Take(2));
         }
 
         [Theory]
